@@ -1,0 +1,167 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Autodesk.Gis.Common;
+using Autodesk.Gis.Runtime;
+
+namespace Autodesk.Gis.Common
+{
+  public sealed partial class DictionaryElementCollection : Disposable, IList, ICollection, IEnumerable
+  {
+    internal unsafe GisDictionary* GetImpObj()
+    {
+      IntPtr unmanagedObject = this.UnmanagedObject;
+      return (GisDictionary*) unmanagedObject.ToPointer();
+    }
+
+    /// <summary>
+    /// Copies every element, starting at index in the destination. For example, Count 3 into a
+    /// length-5 array allows index 0 to 2.
+    /// </summary>
+    void ICollection.CopyTo(Array array, int index)
+    {
+      if (array == null)
+        throw new ArgumentNullException();
+      if (index < 0)
+        throw new ArgumentOutOfRangeException();
+      // Only one-dimensional arrays are accepted, and index must lie inside the array.
+      if (array.Rank != 1 || index >= array.Length || index + this.Count > array.Length)
+        throw new ArgumentException();
+      for (int index1 = 0; index1 < this.Count; ++index1)
+        array.SetValue((object) this[index1], index1 + index);
+    }
+
+    /// <summary>
+    /// No lock object is exposed, so callers that need synchronization must supply their own.
+    /// </summary>
+    object ICollection.SyncRoot
+    {
+      get
+      {
+        return (object) null;
+      }
+    }
+
+    bool ICollection.IsSynchronized
+    {
+      [return: MarshalAs(UnmanagedType.U1)] get
+      {
+        return false;
+      }
+    }
+
+    bool IList.IsFixedSize
+    {
+      [return: MarshalAs(UnmanagedType.U1)] get
+      {
+        return false;
+      }
+    }
+
+    bool IList.IsReadOnly
+    {
+      [return: MarshalAs(UnmanagedType.U1)] get
+      {
+        return false;
+      }
+    }
+
+    /// <summary>
+    /// The non-generic members cast to DictionaryElement, so a value of any other type throws
+    /// InvalidCastException.
+    /// </summary>
+    int IList.Add(object value)
+    {
+      return this.Add((DictionaryElement) value);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    bool IList.Contains(object value)
+    {
+      return this.Contains((DictionaryElement) value);
+    }
+
+    int IList.IndexOf(object value)
+    {
+      return this.IndexOf((DictionaryElement) value);
+    }
+
+    void IList.Insert(int index, object value)
+    {
+      this.Insert(index, (DictionaryElement) value);
+    }
+
+    void IList.Remove(object value)
+    {
+      this.Remove((DictionaryElement) value);
+    }
+
+    object IList.this[int index]
+    {
+      get
+      {
+        return (object) this[index];
+      }
+      set
+      {
+        this[index] = (DictionaryElement) value;
+      }
+    }
+
+    public DictionaryElementCollection(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(@unmanaged, autoDelete)
+    {
+    }
+
+    public IEnumerator GetEnumerator()
+    {
+      return (IEnumerator) new DictionaryElementCollection.Enumerator(this);
+    }
+
+    /// <summary>
+    /// size is the start offset in the destination, not a length. For example, Count 2 and size 3
+    /// fill slots 3 and 4.
+    /// </summary>
+    public void CopyTo(DictionaryElement[] array, int size)
+    {
+      if (array == null)
+        throw new ArgumentNullException();
+      if (size < 0)
+        throw new ArgumentOutOfRangeException();
+      if (array.Rank != 1 || size >= array.Length || this.Count + size > array.Length)
+        throw new ArgumentException();
+      for (int index = 0; index < this.Count; ++index)
+        array[index + size] = (DictionaryElement) this[index];
+    }
+
+    private partial class Enumerator : IEnumerator
+    {
+      /// <summary>
+      /// The enumerator reads Count on every step. Adding or removing items during enumeration
+      /// changes the range instead of throwing.
+      /// </summary>
+      private DictionaryElementCollection m_pCol;
+      private int m_nIdx;
+
+      public Enumerator(DictionaryElementCollection elements)
+      {
+        this.m_pCol = elements;
+        // The enumerator starts before the first element, so the first MoveNext moves to index 0.
+        this.m_nIdx = -1;
+      }
+
+      [return: MarshalAs(UnmanagedType.U1)]
+      public virtual bool MoveNext()
+      {
+        ++this.m_nIdx;
+        return this.m_nIdx < this.m_pCol.Count;
+      }
+
+      public virtual void Reset()
+      {
+        this.m_nIdx = -1;
+      }
+    }
+  }
+}

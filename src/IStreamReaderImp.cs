@@ -1,0 +1,37 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Autodesk.Gis.Common;
+using Autodesk.Gis.Runtime;
+
+namespace Autodesk.Gis.Common
+{
+  /// <summary>
+  /// Stream reader wrapper whose native object is freed through ReleaseObject.
+  /// </summary>
+  public class IStreamReaderImp : Disposable, IStreamReader
+  {
+    public IStreamReaderImp(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(@unmanaged, autoDelete)
+    {
+    }
+
+    /// <summary>
+    /// The native object is released first, then Detach clears the handle. A second Dispose then
+    /// sees Disposed and returns early.
+    /// </summary>
+    protected sealed override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+      if (this.Disposed)
+        return;
+      NativeMethods.ReleaseObject((GisIDisposable*) this.GetImpObj());
+      this.Detach();
+    }
+
+    internal unsafe GisIStreamReader* GetImpObj()
+    {
+      IntPtr unmanagedObject = this.UnmanagedObject;
+      return (GisIStreamReader*) unmanagedObject.ToPointer();
+    }
+  }
+}

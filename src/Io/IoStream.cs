@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Autodesk.Gis.Runtime;
+
+namespace Autodesk.Gis.Common.Io
+{
+  /// <summary>
+  /// Wrapper over a native stream handle. Release depends on the base class and the AutoDelete
+  /// flag.
+  /// </summary>
+  public class IoStream : Disposable
+  {
+    public IoStream(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(@unmanaged, autoDelete)
+    {
+    }
+
+    /// <summary>
+    /// Valid only while attached. A disposed wrapper yields a null pointer.
+    /// </summary>
+    internal unsafe GisIoStream* GetImpObj()
+    {
+      IntPtr unmanagedObject = this.UnmanagedObject;
+      return (GisIoStream*) unmanagedObject.ToPointer();
+    }
+  }
+}

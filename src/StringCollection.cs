@@ -1,0 +1,182 @@
+using System;
+using System.Collections;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Autodesk.Gis.Common;
+using Autodesk.Gis.Runtime;
+
+namespace Autodesk.Gis.Common
+{
+  public sealed partial class StringCollection : Disposable, IList, ICollection, IEnumerable
+  {
+    /// <summary>
+    /// Valid only while attached. A disposed wrapper yields a null pointer.
+    /// </summary>
+    internal unsafe GisStringCollection* GetImpObj()
+    {
+      IntPtr unmanagedObject = this.UnmanagedObject;
+      return (GisStringCollection*) unmanagedObject.ToPointer();
+    }
+
+    /// <summary>
+    /// Copies every element, starting at index in the destination. For example, Count 2 into a
+    /// length-4 array allows index 0 to 2.
+    /// </summary>
+    void ICollection.CopyTo(Array array, int index)
+    {
+      if (array == null)
+        throw new ArgumentNullException();
+      if (index < 0)
+        throw new ArgumentOutOfRangeException();
+      // Only one-dimensional arrays are accepted, and index must lie inside the array.
+      if (array.Rank != 1 || index >= array.Length || index + this.Count > array.Length)
+        throw new ArgumentException();
+      for (int index1 = 0; index1 < this.Count; ++index1)
+        array.SetValue((object) this[index1], index1 + index);
+    }
+
+    /// <summary>
+    /// No lock object is exposed, so callers that need synchronization must supply their own.
+    /// </summary>
+    object ICollection.SyncRoot
+    {
+      get
+      {
+        return (object) null;
+      }
+    }
+
+    bool ICollection.IsSynchronized
+    {
+      [return: MarshalAs(UnmanagedType.U1)] get
+      {
+        return false;
+      }
+    }
+
+    bool IList.IsFixedSize
+    {
+      [return: MarshalAs(UnmanagedType.U1)] get
+      {
+        return false;
+      }
+    }
+
+    bool IList.IsReadOnly
+    {
+      [return: MarshalAs(UnmanagedType.U1)] get
+      {
+        return false;
+      }
+    }
+
+    /// <summary>
+    /// The non-generic members cast to StringElement, so a value of any other type throws
+    /// InvalidCastException.
+    /// </summary>
+    int IList.Add(object value)
+    {
+      return this.Add((StringElement) value);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    bool IList.Contains(object value)
+    {
+      return this.Contains((StringElement) value);
+    }
+
+    int IList.IndexOf(object value)
+    {
+      return this.IndexOf((StringElement) value);
+    }
+
+    void IList.Insert(int index, object value)
+    {
+      this.Insert(index, (StringElement) value);
+    }
+
+    void IList.Remove(object value)
+    {
+      this.Remove((StringElement) value);
+    }
+
+    object IList.this[int index]
+    {
+      get
+      {
+        return (object) this[index];
+      }
+      set
+      {
+        this[index] = (StringElement) value;
+      }
+    }
+
+    public StringCollection(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(@unmanaged, autoDelete)
+    {
+    }
+
+    public IEnumerator GetEnumerator()
+    {
+      return (IEnumerator) new StringCollection.Enumerator(this);
+    }
+
+    /// <summary>
+    /// size is the start offset in the destination, not a length. For example, Count 2 and size 1
+    /// fill slots 1 and 2.
+    /// </summary>
+    public void CopyTo(StringElement[] array, int size)
+    {
+      if (array == null)
+        throw new ArgumentNullException();
+      if (size < 0)
+        throw new ArgumentOutOfRangeException();
+      if (array.Rank != 1 || size >= array.Length || this.Count + size > array.Length)
+        throw new ArgumentException();
+      for (int index = 0; index < this.Count; ++index)
+        array[index + size] = (StringElement) this[index];
+    }
+
+    /// <summary>
+    /// The native collection is released first, then Detach clears the handle. Repeat calls see
+    /// Disposed and return early.
+    /// </summary>
+    protected sealed override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+      if (this.Disposed)
+        return;
+      NativeMethods.ReleaseObject((GisIDisposable*) this.GetImpObj());
+      this.Detach();
+    }
+
+    private partial class Enumerator : IEnumerator
+    {
+      /// <summary>
+      /// The enumerator reads Count on every step. Adding or removing items during enumeration
+      /// changes the range instead of throwing.
+      /// </summary>
+      private StringCollection m_pCol;
+      private int m_nIdx;
+
+      public Enumerator(StringCollection elements)
+      {
+        this.m_pCol = elements;
+        // The enumerator starts before the first element, so the first MoveNext moves to index 0.
+        this.m_nIdx = -1;
+      }
+
+      [return: MarshalAs(UnmanagedType.U1)]
+      public virtual bool MoveNext()
+      {
+        ++this.m_nIdx;
+        return this.m_nIdx < this.m_pCol.Count;
+      }
+
+      public virtual void Reset()
+      {
+        this.m_nIdx = -1;
+      }
+    }
+  }
+}

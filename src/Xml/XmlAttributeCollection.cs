@@ -1,0 +1,159 @@
+using Autodesk.Gis.Runtime;
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace Autodesk.Gis.Common.Xml {
+    /// <summary>
+    /// Provides an enumerator for a read-only collection of XmlAttribute
+    /// </summary>
+    public sealed partial class XmlAttributeCollection :
+        Autodesk.Gis.Runtime.Disposable,
+        System.Collections.IList
+    {
+        /// <summary>
+        /// Reinterprets the stored handle as the native collection; it is only valid while the
+        /// handle is unreleased.
+        /// </summary>
+        internal unsafe GisXmlAttributeCollection* GetImpObj() { return (GisXmlAttributeCollection*) UnmanagedObject.ToPointer(); }
+
+        //
+        // Class Enumerator
+        //
+        partial class Enumerator :
+            System.Collections.IEnumerator
+        {
+            XmlAttributeCollection m_pCol;
+            /// <summary>
+            /// Starts at -1 so the first MoveNext lands on index 0, as IEnumerator requires.
+            /// </summary>
+            int m_nIdx;
+
+            public Enumerator(XmlAttributeCollection elements)
+            {
+                m_pCol = elements;
+                m_nIdx = -1;
+            }
+
+            [return: MarshalAs(UnmanagedType.U1)]
+            public virtual bool MoveNext()
+            {
+                // The index is checked against Count on every step, so a change in the native
+                // count during enumeration shows up at once.
+                ++m_nIdx;
+                return (m_nIdx < m_pCol.Count);
+            }
+
+            public virtual void Reset()
+            {
+                m_nIdx = -1;
+            }
+        }
+
+        /// <summary>
+        /// Copies starting at index into a one-dimensional array; the whole collection must fit
+        /// from that position.
+        /// </summary>
+        void System.Collections.ICollection.CopyTo(System.Array array, int index)
+        {
+            if ( null == array)
+               throw new ArgumentNullException ();
+
+            if ( index < 0 )
+                throw new ArgumentOutOfRangeException ();
+
+            // index < array.Length also rejects an empty collection copied to the end of the
+            // array, e.g. Count 0, index 5, Length 5.
+            if ( 1 == array.Rank &&
+                 index < array.Length &&
+                 index + Count <= array.Length )
+            {
+                for ( int  i = 0; i < Count; i++)
+                    array.SetValue(this[i], i + index);
+            }
+            else
+               throw new ArgumentException ();
+        }
+
+        /// <summary>
+        /// Returns null, so callers cannot lock on SyncRoot.
+        /// </summary>
+        object System.Collections.ICollection.SyncRoot {
+            get { return (object) null; }
+        }
+        bool System.Collections.ICollection.IsSynchronized {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get { return false; }
+        }
+
+        bool System.Collections.IList.IsFixedSize {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get { return false; }
+        }
+
+        bool System.Collections.IList.IsReadOnly {
+            [return: MarshalAs(UnmanagedType.U1)]
+            get { return false; }
+        }
+
+        object System.Collections.IList.this[int index] {
+            get { return (object) this[index]; }
+            // The cast throws InvalidCastException when value is not an XmlAttribute.
+            set { this[index] = (Autodesk.Gis.Common.Xml.XmlAttribute) value; }
+        }
+
+        /// <summary>
+        /// These non-generic members cast and forward to the typed overloads, so a wrong element
+        /// type throws InvalidCastException.
+        /// </summary>
+        int System.Collections.IList.Add(object value) { return Add((XmlAttribute) value); }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        bool System.Collections.IList.Contains(object value) { return Contains((XmlAttribute) value); }
+
+        int System.Collections.IList.IndexOf(object value) { return IndexOf((XmlAttribute) value); }
+
+        void System.Collections.IList.Insert(int index, object value) { Insert(index, (XmlAttribute) value); }
+
+        void System.Collections.IList.Remove(object value) { Remove((XmlAttribute) value); }
+
+        /// <summary>
+        /// autoDelete says whether this wrapper owns the native collection and deletes it.
+        /// </summary>
+        public XmlAttributeCollection( IntPtr unmanaged, bool autoDelete ) : base(unmanaged, autoDelete) { }
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            // Each call returns a new enumerator positioned before the first element.
+            return new Enumerator(this);
+        }
+
+        /// <summary>
+        /// size is the starting index in array, not a length; e.g. Count 3, size 2 needs Length at
+        /// least 5.
+        /// </summary>
+        public void CopyTo(XmlAttribute[] array, int size)
+        {
+            if ( null == array)
+               throw new ArgumentNullException ();
+
+            if ( size < 0 )
+                throw new ArgumentOutOfRangeException ();
+
+            if ( 1 == array.Rank &&
+                 size < array.Length &&
+                 Count + size <= array.Length )
+            {
+                for ( int  i = 0; i < Count; i++)
+                    array[i + size] = (XmlAttribute) this[i];
+            }
+            else
+               throw new ArgumentException ();
+        }
+
+        /// <summary>
+        /// Frees the native collection now and keeps the GC from finalizing it a second time.
+        /// </summary>
+        public void ReleaseHandle() { GC.SuppressFinalize(this); Finalize(); }
+    }
+}
