@@ -114,6 +114,75 @@ namespace Autodesk.Gis.Common
     {
     }
 
+    public unsafe int Count
+    {
+      get
+      {
+        return NativeMethods.CollectionCount(this.GetImpObj());
+      }
+    }
+
+    /// <summary>
+    /// The returned wrapper does not own the element. A bad index throws
+    /// Autodesk.Gis.Common.Exception with the native message.
+    /// </summary>
+    public unsafe DictionaryElement this[int index]
+    {
+      get
+      {
+        IntPtr item = NativeMethods.CollectionItem(this.GetImpObj(), index);
+        NativeMethods.Check(item != IntPtr.Zero);
+        return ObjectFactory.CreateDictionaryElement(item, false);
+      }
+      set
+      {
+        NativeMethods.Check(NativeMethods.CollectionSetItem(this.GetImpObj(), index, value.GetImpObj()));
+      }
+    }
+
+    public int Add(DictionaryElement value)
+    {
+      int index = this.Count;
+      this.Insert(index, value);
+      return index;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool Contains(DictionaryElement value)
+    {
+      return this.IndexOf(value) >= 0;
+    }
+
+    /// <summary>
+    /// Looks up the same native element, not an equal one; -1 when it is not held.
+    /// </summary>
+    public unsafe int IndexOf(DictionaryElement value)
+    {
+      return NativeMethods.CollectionIndexOf(this.GetImpObj(), value.GetImpObj());
+    }
+
+    public unsafe void Insert(int index, DictionaryElement value)
+    {
+      NativeMethods.Check(NativeMethods.CollectionInsert(this.GetImpObj(), index, value.GetImpObj()));
+    }
+
+    public void Remove(DictionaryElement value)
+    {
+      int index = this.IndexOf(value);
+      if (index >= 0)
+        this.RemoveAt(index);
+    }
+
+    public unsafe void RemoveAt(int index)
+    {
+      NativeMethods.Check(NativeMethods.CollectionRemoveAt(this.GetImpObj(), index));
+    }
+
+    public unsafe void Clear()
+    {
+      NativeMethods.CollectionClear(this.GetImpObj());
+    }
+
     public IEnumerator GetEnumerator()
     {
       return (IEnumerator) new DictionaryElementCollection.Enumerator(this);
@@ -161,6 +230,14 @@ namespace Autodesk.Gis.Common
       public virtual void Reset()
       {
         this.m_nIdx = -1;
+      }
+
+      public virtual object Current
+      {
+        get
+        {
+          return (object) this.m_pCol[this.m_nIdx];
+        }
       }
     }
   }

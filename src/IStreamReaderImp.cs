@@ -28,6 +28,17 @@ namespace Autodesk.Gis.Common
       this.Detach();
     }
 
+    /// <summary>
+    /// Read from the native reader, which knows whether it reads bytes or characters.
+    /// </summary>
+    public unsafe StreamReaderType Type
+    {
+      get
+      {
+        return (StreamReaderType) NativeMethods.StreamReaderType(this.GetImpObj());
+      }
+    }
+
     internal unsafe GisIStreamReader* GetImpObj()
     {
       IntPtr unmanagedObject = this.UnmanagedObject;

@@ -117,6 +117,75 @@ namespace Autodesk.Gis.Common
     {
     }
 
+    public unsafe int Count
+    {
+      get
+      {
+        return NativeMethods.CollectionCount(this.GetImpObj());
+      }
+    }
+
+    /// <summary>
+    /// The returned wrapper does not own the element. A bad index throws
+    /// Autodesk.Gis.Common.Exception with the native message.
+    /// </summary>
+    public unsafe StringElement this[int index]
+    {
+      get
+      {
+        IntPtr item = NativeMethods.CollectionItem(this.GetImpObj(), index);
+        NativeMethods.Check(item != IntPtr.Zero);
+        return ObjectFactory.CreateStringElement(item, false);
+      }
+      set
+      {
+        NativeMethods.Check(NativeMethods.CollectionSetItem(this.GetImpObj(), index, value.GetImpObj()));
+      }
+    }
+
+    public int Add(StringElement value)
+    {
+      int index = this.Count;
+      this.Insert(index, value);
+      return index;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    public bool Contains(StringElement value)
+    {
+      return this.IndexOf(value) >= 0;
+    }
+
+    /// <summary>
+    /// Looks up the same native element, not an equal one; -1 when it is not held.
+    /// </summary>
+    public unsafe int IndexOf(StringElement value)
+    {
+      return NativeMethods.CollectionIndexOf(this.GetImpObj(), value.GetImpObj());
+    }
+
+    public unsafe void Insert(int index, StringElement value)
+    {
+      NativeMethods.Check(NativeMethods.CollectionInsert(this.GetImpObj(), index, value.GetImpObj()));
+    }
+
+    public void Remove(StringElement value)
+    {
+      int index = this.IndexOf(value);
+      if (index >= 0)
+        this.RemoveAt(index);
+    }
+
+    public unsafe void RemoveAt(int index)
+    {
+      NativeMethods.Check(NativeMethods.CollectionRemoveAt(this.GetImpObj(), index));
+    }
+
+    public unsafe void Clear()
+    {
+      NativeMethods.CollectionClear(this.GetImpObj());
+    }
+
     public IEnumerator GetEnumerator()
     {
       return (IEnumerator) new StringCollection.Enumerator(this);
@@ -176,6 +245,14 @@ namespace Autodesk.Gis.Common
       public virtual void Reset()
       {
         this.m_nIdx = -1;
+      }
+
+      public virtual object Current
+      {
+        get
+        {
+          return (object) this.m_pCol[this.m_nIdx];
+        }
       }
     }
   }

@@ -24,5 +24,17 @@ namespace Autodesk.Gis.Common.Io
       IntPtr unmanagedObject = this.UnmanagedObject;
       return (GisIoStream*) unmanagedObject.ToPointer();
     }
+
+    /// <summary>
+    /// The native stream is released first, then Detach clears the handle. Repeat calls see
+    /// Disposed and return early.
+    /// </summary>
+    protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    {
+      if (this.Disposed)
+        return;
+      NativeMethods.ReleaseObject((GisIDisposable*) this.GetImpObj());
+      this.Detach();
+    }
   }
 }

@@ -80,6 +80,15 @@ namespace Autodesk.Gis.Common.Xml
     }
 
     /// <summary>
+    /// Creates the native attribute from the eight values and attaches it to this wrapper, which
+    /// owns it.
+    /// </summary>
+    private void InitConstruct(string name, string value, string localName, string attributeURI, string prefix, string valueURI, string localValue, string valuePrefix)
+    {
+      this.Attach(NativeMethods.CreateXmlAttribute(name, value, localName, attributeURI, prefix, valueURI, localValue, valuePrefix), true);
+    }
+
+    /// <summary>
     /// Valid only while attached. A disposed wrapper yields a null pointer.
     /// </summary>
     internal unsafe GisXmlAttribute* GetImpObj()

@@ -48,6 +48,10 @@ namespace Autodesk.Gis.Common.Xml {
             {
                 m_nIdx = -1;
             }
+
+            public virtual object Current {
+                get { return (object) m_pCol[m_nIdx]; }
+            }
         }
 
         /// <summary>
@@ -122,6 +126,51 @@ namespace Autodesk.Gis.Common.Xml {
         /// </summary>
         public XmlAttributeCollection( IntPtr unmanaged, bool autoDelete ) : base(unmanaged, autoDelete) { }
 
+        public unsafe int Count {
+            get { return NativeMethods.CollectionCount(GetImpObj()); }
+        }
+
+        /// <summary>
+        /// The returned wrapper does not own the attribute; a bad index throws
+        /// Autodesk.Gis.Common.Exception with the native message.
+        /// </summary>
+        public unsafe XmlAttribute this[int index] {
+            get {
+                IntPtr item = NativeMethods.CollectionItem(GetImpObj(), index);
+                NativeMethods.Check(item != IntPtr.Zero);
+                return ObjectFactory.CreateXmlAttribute(item, false);
+            }
+            set { NativeMethods.Check(NativeMethods.CollectionSetItem(GetImpObj(), index, value.GetImpObj())); }
+        }
+
+        public int Add(XmlAttribute value)
+        {
+            int index = Count;
+            Insert(index, value);
+            return index;
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public bool Contains(XmlAttribute value) { return IndexOf(value) >= 0; }
+
+        /// <summary>
+        /// Looks up the same native attribute, not an equal one; -1 when it is not held.
+        /// </summary>
+        public unsafe int IndexOf(XmlAttribute value) { return NativeMethods.CollectionIndexOf(GetImpObj(), value.GetImpObj()); }
+
+        public unsafe void Insert(int index, XmlAttribute value) { NativeMethods.Check(NativeMethods.CollectionInsert(GetImpObj(), index, value.GetImpObj())); }
+
+        public void Remove(XmlAttribute value)
+        {
+            int index = IndexOf(value);
+            if ( index >= 0 )
+                RemoveAt(index);
+        }
+
+        public unsafe void RemoveAt(int index) { NativeMethods.Check(NativeMethods.CollectionRemoveAt(GetImpObj(), index)); }
+
+        public unsafe void Clear() { NativeMethods.CollectionClear(GetImpObj()); }
+
         public System.Collections.IEnumerator GetEnumerator()
         {
             // Each call returns a new enumerator positioned before the first element.
@@ -155,5 +204,17 @@ namespace Autodesk.Gis.Common.Xml {
         /// Frees the native collection now and keeps the GC from finalizing it a second time.
         /// </summary>
         public void ReleaseHandle() { GC.SuppressFinalize(this); Finalize(); }
+
+        /// <summary>
+        /// Releases the native collection, then Detach clears the handle, so a repeat call returns
+        /// early.
+        /// </summary>
+        protected override unsafe void Dispose(bool disposing)
+        {
+            if ( Disposed )
+                return;
+            NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
+            Detach();
+        }
     }
 }

@@ -21,5 +21,17 @@ namespace Autodesk.Gis.Common.Xml {
         /// Releases the native context on demand; the finalizer will not run again afterwards.
         /// </summary>
         public void ReleaseHandle() { GC.SuppressFinalize(this); Finalize(); }
+
+        /// <summary>
+        /// Releases the native object, then Detach clears the handle, so a repeat call returns
+        /// early.
+        /// </summary>
+        protected override unsafe void Dispose(bool disposing)
+        {
+            if ( Disposed )
+                return;
+            NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
+            Detach();
+        }
     }
 }

@@ -34,5 +34,17 @@ namespace Autodesk.Gis.Common.Xml {
         /// Finalize a second time.
         /// </summary>
         public void ReleaseHandle() { GC.SuppressFinalize(this); Finalize(); }
+
+        /// <summary>
+        /// Releases the native object, then Detach clears the handle, so a repeat call returns
+        /// early.
+        /// </summary>
+        protected override unsafe void Dispose(bool disposing)
+        {
+            if ( Disposed )
+                return;
+            Autodesk.Gis.Runtime.NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
+            Detach();
+        }
     }
 }

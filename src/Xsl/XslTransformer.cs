@@ -27,5 +27,17 @@ namespace Autodesk.Gis.Common.Xsl {
         /// here.
         /// </summary>
         public void ReleaseHandle() { GC.SuppressFinalize(this); Finalize(); }
+
+        /// <summary>
+        /// Releases the native object, then Detach clears the handle, so a repeat call returns
+        /// early.
+        /// </summary>
+        protected override unsafe void Dispose(bool disposing)
+        {
+            if ( Disposed )
+                return;
+            NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
+            Detach();
+        }
     }   // end of XslTransformer class definition
 }  // end of Autodesk.Gis.Common.Xsl namespace

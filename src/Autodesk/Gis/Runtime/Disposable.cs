@@ -78,6 +78,14 @@ namespace Autodesk.Gis.Runtime
       int num = this.Disposed ? 1 : 0;
     }
 
+    /// <summary>
+    /// The finalizer path, callable: releases the native object now through Dispose(false).
+    /// </summary>
+    protected void Finalize()
+    {
+      this.Dispose(false);
+    }
+
     public virtual void Dispose()
     {
       this.Dispose(true);
@@ -148,7 +156,7 @@ namespace Autodesk.Gis.Runtime
     {
       GC.KeepAlive((object) this);
       // The hash follows Equals, so wrappers over the same handle land in the same bucket.
-      return this.m_imp.ToInt32();
+      return this.m_imp.GetHashCode();
     }
 
     internal unsafe GisIDisposable* GetImpObj()
