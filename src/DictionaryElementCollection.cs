@@ -140,11 +140,9 @@ namespace Autodesk.Gis.Common
       }
     }
 
-    public int Add(DictionaryElement value)
+    public unsafe int Add(DictionaryElement value)
     {
-      int index = this.Count;
-      this.Insert(index, value);
-      return index;
+      return NativeMethods.CollectionAdd(this.GetImpObj(), value.GetImpObj());
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -166,11 +164,9 @@ namespace Autodesk.Gis.Common
       NativeMethods.Check(NativeMethods.CollectionInsert(this.GetImpObj(), index, value.GetImpObj()));
     }
 
-    public void Remove(DictionaryElement value)
+    public unsafe void Remove(DictionaryElement value)
     {
-      int index = this.IndexOf(value);
-      if (index >= 0)
-        this.RemoveAt(index);
+      NativeMethods.CollectionRemove(this.GetImpObj(), value.GetImpObj());
     }
 
     public unsafe void RemoveAt(int index)

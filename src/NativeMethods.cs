@@ -75,6 +75,18 @@ namespace Autodesk.Gis.Runtime
     [return: MarshalAs(UnmanagedType.U1)]
     internal static extern bool CollectionRemoveAt(void* collection, int index);
 
+    /// <summary>
+    /// Appends the element and answers its index.
+    /// </summary>
+    [DllImport(Lib)]
+    internal static extern int CollectionAdd(void* collection, void* element);
+
+    /// <summary>
+    /// Removes the same native element, if the collection holds it.
+    /// </summary>
+    [DllImport(Lib)]
+    internal static extern void CollectionRemove(void* collection, void* element);
+
     [DllImport(Lib)]
     internal static extern void CollectionClear(void* collection);
 

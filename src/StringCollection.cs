@@ -143,11 +143,9 @@ namespace Autodesk.Gis.Common
       }
     }
 
-    public int Add(StringElement value)
+    public unsafe int Add(StringElement value)
     {
-      int index = this.Count;
-      this.Insert(index, value);
-      return index;
+      return NativeMethods.CollectionAdd(this.GetImpObj(), value.GetImpObj());
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -169,11 +167,9 @@ namespace Autodesk.Gis.Common
       NativeMethods.Check(NativeMethods.CollectionInsert(this.GetImpObj(), index, value.GetImpObj()));
     }
 
-    public void Remove(StringElement value)
+    public unsafe void Remove(StringElement value)
     {
-      int index = this.IndexOf(value);
-      if (index >= 0)
-        this.RemoveAt(index);
+      NativeMethods.CollectionRemove(this.GetImpObj(), value.GetImpObj());
     }
 
     public unsafe void RemoveAt(int index)

@@ -143,12 +143,7 @@ namespace Autodesk.Gis.Common.Xml {
             set { NativeMethods.Check(NativeMethods.CollectionSetItem(GetImpObj(), index, value.GetImpObj())); }
         }
 
-        public int Add(XmlAttribute value)
-        {
-            int index = Count;
-            Insert(index, value);
-            return index;
-        }
+        public unsafe int Add(XmlAttribute value) { return NativeMethods.CollectionAdd(GetImpObj(), value.GetImpObj()); }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public bool Contains(XmlAttribute value) { return IndexOf(value) >= 0; }
@@ -160,12 +155,7 @@ namespace Autodesk.Gis.Common.Xml {
 
         public unsafe void Insert(int index, XmlAttribute value) { NativeMethods.Check(NativeMethods.CollectionInsert(GetImpObj(), index, value.GetImpObj())); }
 
-        public void Remove(XmlAttribute value)
-        {
-            int index = IndexOf(value);
-            if ( index >= 0 )
-                RemoveAt(index);
-        }
+        public unsafe void Remove(XmlAttribute value) { NativeMethods.CollectionRemove(GetImpObj(), value.GetImpObj()); }
 
         public unsafe void RemoveAt(int index) { NativeMethods.Check(NativeMethods.CollectionRemoveAt(GetImpObj(), index)); }
 

@@ -107,6 +107,19 @@ bool CollectionRemoveAt(GisCollection* collection, int index)
     return true;
 }
 
+int CollectionAdd(GisCollection* collection, GisIDisposable* element)
+{
+    CollectionInsert(collection, (int) collection->items.size(), element);
+    return (int) collection->items.size() - 1;
+}
+
+void CollectionRemove(GisCollection* collection, GisIDisposable* element)
+{
+    int index = CollectionIndexOf(collection, element);
+    if (index >= 0)
+        CollectionRemoveAt(collection, index);
+}
+
 void CollectionClear(GisCollection* collection) { collection->clear(); }
 
 GisXmlAttribute* CreateXmlAttribute(const char16_t* name, const char16_t* value, const char16_t* localName, const char16_t* attributeURI,
