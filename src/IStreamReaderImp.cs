@@ -17,14 +17,15 @@ namespace Autodesk.Gis.Common
     }
 
     /// <summary>
-    /// The native object is released first, then Detach clears the handle. A second Dispose then
-    /// sees Disposed and returns early.
+    /// The native object, if owned (AutoDelete), is released first, then Detach clears the
+    /// handle. A second Dispose then sees Disposed and returns early.
     /// </summary>
     protected sealed override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       if (this.Disposed)
         return;
-      NativeMethods.ReleaseObject((GisIDisposable*) this.GetImpObj());
+      if (this.AutoDelete)
+        NativeMethods.ReleaseObject((GisIDisposable*) this.GetImpObj());
       this.Detach();
     }
 

@@ -204,14 +204,15 @@ namespace Autodesk.Gis.Common
     }
 
     /// <summary>
-    /// The native collection is released first, then Detach clears the handle. Repeat calls see
-    /// Disposed and return early.
+    /// The native collection, if owned (AutoDelete), is released first, then Detach clears the
+    /// handle. Repeat calls see Disposed and return early.
     /// </summary>
     protected sealed override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       if (this.Disposed)
         return;
-      NativeMethods.ReleaseObject((GisIDisposable*) this.GetImpObj());
+      if (this.AutoDelete)
+        NativeMethods.ReleaseObject((GisIDisposable*) this.GetImpObj());
       this.Detach();
     }
 

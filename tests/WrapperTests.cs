@@ -69,28 +69,33 @@ public class WrapperTests
     }
 
     [Fact]
-    public void ReleaseFreesTheNativeObjectNow()
+    public void ReleaseFreesAnOwnedNativeObjectNow()
     {
-        Disposable[] releasable =
+        // A wrapper that does not own its handle leaves the native object to its owner.
+        foreach (bool autoDelete in new[] { true, false })
+        foreach (Disposable wrapper in new Disposable[]
         {
-            ObjectFactory.CreateXmlAttributeCollection(GisHost.CreateCollection(), true),
-            new IoByteStreamReader(GisHost.CreateStreamReader(0), true),
-            new IoCharStreamReader(GisHost.CreateStreamReader(1), true),
-            new IoFileStream(GisHost.CreateObject(), true),
-            new IoMemoryStream(GisHost.CreateObject(), true),
-            new XmlCharDataHandler(GisHost.CreateSaxHandler(), true),
-            new XmlCopyHandler(GisHost.CreateSaxHandler(), true),
-            new XmlSkipElementHandler(GisHost.CreateSaxHandler(), true),
-            ObjectFactory.CreateXmlReader(GisHost.CreateObject(), true),
-            ObjectFactory.CreateXmlWriter(GisHost.CreateObject(), true),
-            ObjectFactory.CreateXmlSaxContext(GisHost.CreateObject(), true),
-            new XslTransformer(GisHost.CreateObject(), true),
-        };
-        foreach (Disposable wrapper in releasable)
+            ObjectFactory.CreateXmlAttributeCollection(GisHost.CreateCollection(), autoDelete),
+            new IoByteStreamReader(GisHost.CreateStreamReader(0), autoDelete),
+            new IoCharStreamReader(GisHost.CreateStreamReader(1), autoDelete),
+            new IoFileStream(GisHost.CreateObject(), autoDelete),
+            new IoMemoryStream(GisHost.CreateObject(), autoDelete),
+            new XmlCharDataHandler(GisHost.CreateSaxHandler(), autoDelete),
+            new XmlCopyHandler(GisHost.CreateSaxHandler(), autoDelete),
+            new XmlSkipElementHandler(GisHost.CreateSaxHandler(), autoDelete),
+            ObjectFactory.CreateXmlReader(GisHost.CreateObject(), autoDelete),
+            ObjectFactory.CreateXmlWriter(GisHost.CreateObject(), autoDelete),
+            ObjectFactory.CreateXmlSaxContext(GisHost.CreateObject(), autoDelete),
+            new XslTransformer(GisHost.CreateObject(), autoDelete),
+            ObjectFactory.CreateStringCollection(GisHost.CreateCollection(), autoDelete),
+        })
         {
             int alive = GisHost.AliveCount();
-            ((dynamic) wrapper).ReleaseHandle();
-            Assert.Equal(alive - 1, GisHost.AliveCount());
+            if (wrapper is StringCollection)
+                wrapper.Dispose();
+            else
+                ((dynamic) wrapper).ReleaseHandle();
+            Assert.Equal(autoDelete ? alive - 1 : alive, GisHost.AliveCount());
             Assert.True(wrapper.Disposed);
         }
 

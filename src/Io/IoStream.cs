@@ -26,14 +26,15 @@ namespace Autodesk.Gis.Common.Io
     }
 
     /// <summary>
-    /// The native stream is released first, then Detach clears the handle. Repeat calls see
-    /// Disposed and return early.
+    /// The native stream, if owned (AutoDelete), is released first, then Detach clears the
+    /// handle. Repeat calls see Disposed and return early.
     /// </summary>
     protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       if (this.Disposed)
         return;
-      NativeMethods.ReleaseObject((GisIDisposable*) this.GetImpObj());
+      if (this.AutoDelete)
+        NativeMethods.ReleaseObject((GisIDisposable*) this.GetImpObj());
       this.Detach();
     }
   }

@@ -196,14 +196,15 @@ namespace Autodesk.Gis.Common.Xml {
         public void ReleaseHandle() { GC.SuppressFinalize(this); Finalize(); }
 
         /// <summary>
-        /// Releases the native collection, then Detach clears the handle, so a repeat call returns
-        /// early.
+        /// Releases the native collection if this wrapper owns it (AutoDelete), then Detach clears the
+        /// handle, so a repeat call returns early.
         /// </summary>
         protected override unsafe void Dispose(bool disposing)
         {
             if ( Disposed )
                 return;
-            NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
+            if ( AutoDelete )
+                NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
             Detach();
         }
     }

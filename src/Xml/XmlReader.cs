@@ -23,14 +23,15 @@ namespace Autodesk.Gis.Common.Xml {
         public void ReleaseHandle() { GC.SuppressFinalize(this); Finalize(); }
 
         /// <summary>
-        /// Releases the native object, then Detach clears the handle, so a repeat call returns
-        /// early.
+        /// Releases the native object if this wrapper owns it (AutoDelete), then Detach clears the
+        /// handle, so a repeat call returns early.
         /// </summary>
         protected override unsafe void Dispose(bool disposing)
         {
             if ( Disposed )
                 return;
-            Autodesk.Gis.Runtime.NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
+            if ( AutoDelete )
+                Autodesk.Gis.Runtime.NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
             Detach();
         }
     }

@@ -55,13 +55,15 @@ namespace Autodesk.Gis.Common.Xml
     }
 
     /// <summary>
-    /// Uses delete rather than ReleaseObject. Detach afterwards makes repeat calls return early.
+    /// Uses delete rather than ReleaseObject, on an owned (AutoDelete) handler only. Detach afterwards
+    /// makes repeat calls return early.
     /// </summary>
     protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
       if (this.Disposed)
         return;
-      NativeMethods.delete((void*) this.GetImpObj());
+      if (this.AutoDelete)
+        NativeMethods.delete((void*) this.GetImpObj());
       this.Detach();
     }
   }

@@ -29,14 +29,15 @@ namespace Autodesk.Gis.Common.Xsl {
         public void ReleaseHandle() { GC.SuppressFinalize(this); Finalize(); }
 
         /// <summary>
-        /// Releases the native object, then Detach clears the handle, so a repeat call returns
-        /// early.
+        /// Releases the native object if this wrapper owns it (AutoDelete), then Detach clears the
+        /// handle, so a repeat call returns early.
         /// </summary>
         protected override unsafe void Dispose(bool disposing)
         {
             if ( Disposed )
                 return;
-            NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
+            if ( AutoDelete )
+                NativeMethods.ReleaseObject((GisIDisposable*) GetImpObj());
             Detach();
         }
     }   // end of XslTransformer class definition
