@@ -22,8 +22,7 @@ namespace Autodesk.Gis.Common
     /// </summary>
     internal unsafe GisDictionaryElement* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisDictionaryElement*) unmanagedObject.ToPointer();
+      return (GisDictionaryElement*) this.UnmanagedObject.ToPointer();
     }
   }
 }

@@ -11,8 +11,7 @@ namespace Autodesk.Gis.Common
   {
     internal unsafe GisDictionary* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisDictionary*) unmanagedObject.ToPointer();
+      return (GisDictionary*) this.UnmanagedObject.ToPointer();
     }
 
     /// <summary>
@@ -28,8 +27,8 @@ namespace Autodesk.Gis.Common
       // Only one-dimensional arrays are accepted, and index must lie inside the array.
       if (array.Rank != 1 || index >= array.Length || index + this.Count > array.Length)
         throw new ArgumentException();
-      for (int index1 = 0; index1 < this.Count; ++index1)
-        array.SetValue((object) this[index1], index1 + index);
+      for (int i = 0; i < this.Count; ++i)
+        array.SetValue(this[i], i + index);
     }
 
     /// <summary>
@@ -39,7 +38,7 @@ namespace Autodesk.Gis.Common
     {
       get
       {
-        return (object) null;
+        return null;
       }
     }
 
@@ -101,7 +100,7 @@ namespace Autodesk.Gis.Common
     {
       get
       {
-        return (object) this[index];
+        return this[index];
       }
       set
       {
@@ -181,7 +180,7 @@ namespace Autodesk.Gis.Common
 
     public IEnumerator GetEnumerator()
     {
-      return (IEnumerator) new DictionaryElementCollection.Enumerator(this);
+      return new Enumerator(this);
     }
 
     /// <summary>
@@ -232,7 +231,7 @@ namespace Autodesk.Gis.Common
       {
         get
         {
-          return (object) this.m_pCol[this.m_nIdx];
+          return this.m_pCol[this.m_nIdx];
         }
       }
     }

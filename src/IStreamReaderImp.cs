@@ -42,8 +42,7 @@ namespace Autodesk.Gis.Common
 
     internal unsafe GisIStreamReader* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisIStreamReader*) unmanagedObject.ToPointer();
+      return (GisIStreamReader*) this.UnmanagedObject.ToPointer();
     }
   }
 }

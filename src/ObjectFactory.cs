@@ -22,77 +22,77 @@ namespace Autodesk.Gis.Common
       // A zero handle returns null rather than an empty wrapper, so callers must check for null.
       // The same holds for every factory method here.
       if (ptr == IntPtr.Zero)
-        return (DictionaryElementCollection) null;
+        return null;
       return new DictionaryElementCollection(ptr, autoDispose);
     }
 
     public static StringElement CreateStringElement(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (StringElement) null;
+        return null;
       return new StringElement(ptr, autoDispose);
     }
 
     public static DictionaryElement CreateDictionaryElement(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (DictionaryElement) null;
+        return null;
       return new DictionaryElement(ptr, autoDispose);
     }
 
     public static StringCollection CreateStringCollection(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (StringCollection) null;
+        return null;
       return new StringCollection(ptr, autoDispose);
     }
 
     public static XmlReader CreateXmlReader(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (XmlReader) null;
+        return null;
       return new XmlReader(ptr, autoDispose);
     }
 
     public static XmlWriter CreateXmlWriter(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (XmlWriter) null;
+        return null;
       return new XmlWriter(ptr, autoDispose);
     }
 
     public static XmlSaxContext CreateXmlSaxContext(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (XmlSaxContext) null;
+        return null;
       return new XmlSaxContext(ptr, autoDispose);
     }
 
     public static XmlAttributeCollection CreateXmlAttributeCollection(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (XmlAttributeCollection) null;
+        return null;
       return new XmlAttributeCollection(ptr, autoDispose);
     }
 
     public static Autodesk.Gis.Common.Xml.XmlAttribute CreateXmlAttribute(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (Autodesk.Gis.Common.Xml.XmlAttribute) null;
+        return null;
       return new Autodesk.Gis.Common.Xml.XmlAttribute(ptr, autoDispose);
     }
 
     public static IoTextWriter CreateIoTextWriter(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (IoTextWriter) null;
+        return null;
       return new IoTextWriter(ptr, autoDispose);
     }
 
     public static IoTextReader CreateIoTextReader(IntPtr ptr, [MarshalAs(UnmanagedType.U1)] bool autoDispose)
     {
       if (ptr == IntPtr.Zero)
-        return (IoTextReader) null;
+        return null;
       return new IoTextReader(ptr, autoDispose);
     }
 

@@ -14,8 +14,7 @@ namespace Autodesk.Gis.Common
     /// </summary>
     internal unsafe GisStringCollection* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisStringCollection*) unmanagedObject.ToPointer();
+      return (GisStringCollection*) this.UnmanagedObject.ToPointer();
     }
 
     /// <summary>
@@ -31,8 +30,8 @@ namespace Autodesk.Gis.Common
       // Only one-dimensional arrays are accepted, and index must lie inside the array.
       if (array.Rank != 1 || index >= array.Length || index + this.Count > array.Length)
         throw new ArgumentException();
-      for (int index1 = 0; index1 < this.Count; ++index1)
-        array.SetValue((object) this[index1], index1 + index);
+      for (int i = 0; i < this.Count; ++i)
+        array.SetValue(this[i], i + index);
     }
 
     /// <summary>
@@ -42,7 +41,7 @@ namespace Autodesk.Gis.Common
     {
       get
       {
-        return (object) null;
+        return null;
       }
     }
 
@@ -104,7 +103,7 @@ namespace Autodesk.Gis.Common
     {
       get
       {
-        return (object) this[index];
+        return this[index];
       }
       set
       {
@@ -184,7 +183,7 @@ namespace Autodesk.Gis.Common
 
     public IEnumerator GetEnumerator()
     {
-      return (IEnumerator) new StringCollection.Enumerator(this);
+      return new Enumerator(this);
     }
 
     /// <summary>
@@ -248,7 +247,7 @@ namespace Autodesk.Gis.Common
       {
         get
         {
-          return (object) this.m_pCol[this.m_nIdx];
+          return this.m_pCol[this.m_nIdx];
         }
       }
     }

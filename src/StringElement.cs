@@ -21,8 +21,7 @@ namespace Autodesk.Gis.Common
     /// </summary>
     internal unsafe GisStringElement* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisStringElement*) unmanagedObject.ToPointer();
+      return (GisStringElement*) this.UnmanagedObject.ToPointer();
     }
   }
 }

@@ -21,8 +21,7 @@ namespace Autodesk.Gis.Common.Io
     /// </summary>
     internal unsafe GisIoStream* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisIoStream*) unmanagedObject.ToPointer();
+      return (GisIoStream*) this.UnmanagedObject.ToPointer();
     }
 
     /// <summary>

@@ -20,8 +20,7 @@ namespace Autodesk.Gis.Common.Io
     /// </summary>
     internal unsafe GisIoTextReader* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisIoTextReader*) unmanagedObject.ToPointer();
+      return (GisIoTextReader*) this.UnmanagedObject.ToPointer();
     }
   }
 }

@@ -20,8 +20,7 @@ namespace Autodesk.Gis.Common.Io
     /// </summary>
     internal unsafe GisIoTextWriter* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisIoTextWriter*) unmanagedObject.ToPointer();
+      return (GisIoTextWriter*) this.UnmanagedObject.ToPointer();
     }
   }
 }

@@ -93,8 +93,7 @@ namespace Autodesk.Gis.Common.Xml
     /// </summary>
     internal unsafe GisXmlAttribute* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisXmlAttribute*) unmanagedObject.ToPointer();
+      return (GisXmlAttribute*) this.UnmanagedObject.ToPointer();
     }
   }
 }

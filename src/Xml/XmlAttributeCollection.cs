@@ -50,7 +50,7 @@ namespace Autodesk.Gis.Common.Xml {
             }
 
             public virtual object Current {
-                get { return (object) m_pCol[m_nIdx]; }
+                get { return m_pCol[m_nIdx]; }
             }
         }
 
@@ -83,7 +83,7 @@ namespace Autodesk.Gis.Common.Xml {
         /// Returns null, so callers cannot lock on SyncRoot.
         /// </summary>
         object System.Collections.ICollection.SyncRoot {
-            get { return (object) null; }
+            get { return null; }
         }
         bool System.Collections.ICollection.IsSynchronized {
             [return: MarshalAs(UnmanagedType.U1)]
@@ -101,7 +101,7 @@ namespace Autodesk.Gis.Common.Xml {
         }
 
         object System.Collections.IList.this[int index] {
-            get { return (object) this[index]; }
+            get { return this[index]; }
             // The cast throws InvalidCastException when value is not an XmlAttribute.
             set { this[index] = (Autodesk.Gis.Common.Xml.XmlAttribute) value; }
         }

@@ -19,8 +19,7 @@ namespace Autodesk.Gis.Common.Xml
 
     internal unsafe GisXmlSaxHandler* GetImpObj()
     {
-      IntPtr unmanagedObject = this.UnmanagedObject;
-      return (GisXmlSaxHandler*) unmanagedObject.ToPointer();
+      return (GisXmlSaxHandler*) this.UnmanagedObject.ToPointer();
     }
 
     /// <summary>
@@ -29,7 +28,7 @@ namespace Autodesk.Gis.Common.Xml
     public unsafe IXmlSaxHandler XmlStartDocument(XmlSaxContext context)
     {
       IntPtr handler = NativeMethods.SaxStartDocument(this.GetImpObj(), context.GetImpObj());
-      return handler == IntPtr.Zero ? (IXmlSaxHandler) null : (IXmlSaxHandler) new XmlSaxHandler(handler, false);
+      return handler == IntPtr.Zero ? null : new XmlSaxHandler(handler, false);
     }
 
     public unsafe void XmlEndDocument(XmlSaxContext context)
@@ -40,7 +39,7 @@ namespace Autodesk.Gis.Common.Xml
     public unsafe IXmlSaxHandler XmlStartElement(XmlSaxContext context, string resourceLocation, string name, string qualifiedName, XmlAttributeCollection attributes)
     {
       IntPtr handler = NativeMethods.SaxStartElement(this.GetImpObj(), context.GetImpObj(), resourceLocation, name, qualifiedName, attributes.GetImpObj());
-      return handler == IntPtr.Zero ? (IXmlSaxHandler) null : (IXmlSaxHandler) new XmlSaxHandler(handler, false);
+      return handler == IntPtr.Zero ? null : new XmlSaxHandler(handler, false);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -63,7 +62,7 @@ namespace Autodesk.Gis.Common.Xml
       if (this.Disposed)
         return;
       if (this.AutoDelete)
-        NativeMethods.delete((void*) this.GetImpObj());
+        NativeMethods.delete(this.GetImpObj());
       this.Detach();
     }
   }

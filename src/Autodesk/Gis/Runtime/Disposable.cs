@@ -20,7 +20,7 @@ namespace Autodesk.Gis.Runtime
       {
         // KeepAlive stops this wrapper from being finalized while the caller may still use the
         // returned handle.
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         return this.m_imp;
       }
     }
@@ -29,7 +29,7 @@ namespace Autodesk.Gis.Runtime
     {
       [return: MarshalAs(UnmanagedType.U1)] get
       {
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
         // A zero handle is the only disposed state. Detach also clears the handle, so a detached
         // wrapper reports Disposed too.
         return this.m_imp == IntPtr.Zero;
@@ -51,14 +51,14 @@ namespace Autodesk.Gis.Runtime
         IntPtr unmanagedPointer = this.m_imp;
         this.Detach();
         this.Attach(unmanagedPointer, value);
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
     }
 
     protected Disposable(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
     {
       // With a zero handle nothing is attached and AutoDelete stays false.
-      if (!(unmanagedPointer == IntPtr.Zero))
+      if (unmanagedPointer != IntPtr.Zero)
       {
         // The object starts registered for finalization, so AutoDelete is first set to true. That
         // way Attach suppresses finalization when autoDelete is false.
@@ -75,7 +75,6 @@ namespace Autodesk.Gis.Runtime
 
     protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      int num = this.Disposed ? 1 : 0;
     }
 
     /// <summary>
@@ -89,7 +88,7 @@ namespace Autodesk.Gis.Runtime
     public virtual void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     /// <summary>
@@ -100,27 +99,26 @@ namespace Autodesk.Gis.Runtime
     {
       this.m_imp = IntPtr.Zero;
       if (this.m_bAutoDelete)
-        GC.SuppressFinalize((object) this);
+        GC.SuppressFinalize(this);
       this.m_bAutoDelete = false;
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     public void Attach(IntPtr unmanagedPointer, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
     {
       // Attach succeeds only on an empty wrapper with a nonzero handle. Attaching again, even the
       // same handle, throws InvalidOperationException.
-      if (!(unmanagedPointer == IntPtr.Zero) && !(this.m_imp == unmanagedPointer) && !(this.m_imp != IntPtr.Zero))
+      if (unmanagedPointer != IntPtr.Zero && this.m_imp != unmanagedPointer && this.m_imp == IntPtr.Zero)
       {
         this.m_imp = unmanagedPointer;
-        bool autoDelete1 = this.m_bAutoDelete;
         // Finalizer registration follows the flag: turning it off suppresses, turning it on
         // re-registers, and no change leaves it alone.
-        if (autoDelete1 && !autoDelete)
-          GC.SuppressFinalize((object) this);
-        else if (!autoDelete1 && autoDelete)
-          GC.ReRegisterForFinalize((object) this);
+        if (this.m_bAutoDelete && !autoDelete)
+          GC.SuppressFinalize(this);
+        else if (!this.m_bAutoDelete && autoDelete)
+          GC.ReRegisterForFinalize(this);
         this.m_bAutoDelete = autoDelete;
-        GC.KeepAlive((object) this);
+        GC.KeepAlive(this);
       }
       else
         throw new InvalidOperationException();
@@ -131,10 +129,10 @@ namespace Autodesk.Gis.Runtime
     {
       // Wrappers are equal when they hold the same handle, whatever their concrete type. Two
       // detached wrappers compare equal.
-      if (obj as Disposable == (Disposable) null)
+      if (!(obj is Disposable other))
         return false;
-      GC.KeepAlive((object) this);
-      return this.m_imp == ((Disposable) obj).m_imp;
+      GC.KeepAlive(this);
+      return this.m_imp == other.m_imp;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -149,12 +147,12 @@ namespace Autodesk.Gis.Runtime
       // The cast to object keeps this check from recursing into this operator.
       if ((object) leftObject == null)
         return (object) rightObject == null;
-      return ((Disposable) leftObject).Equals((object) rightObject);
+      return leftObject.Equals(rightObject);
     }
 
     public override int GetHashCode()
     {
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
       // The hash follows Equals, so wrappers over the same handle land in the same bucket.
       return this.m_imp.GetHashCode();
     }
