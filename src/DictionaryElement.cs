@@ -12,8 +12,8 @@ namespace Autodesk.Gis.Common
   /// </summary>
   public sealed class DictionaryElement : Disposable
   {
-    public DictionaryElement(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
-      : base(@unmanaged, autoDelete)
+    public DictionaryElement(IntPtr unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(unmanaged, autoDelete)
     {
     }
 

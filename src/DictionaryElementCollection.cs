@@ -108,8 +108,8 @@ namespace Autodesk.Gis.Common
       }
     }
 
-    public DictionaryElementCollection(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
-      : base(@unmanaged, autoDelete)
+    public DictionaryElementCollection(IntPtr unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(unmanaged, autoDelete)
     {
     }
 

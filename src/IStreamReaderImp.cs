@@ -11,8 +11,8 @@ namespace Autodesk.Gis.Common
   /// </summary>
   public class IStreamReaderImp : Disposable, IStreamReader
   {
-    public IStreamReaderImp(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
-      : base(@unmanaged, autoDelete)
+    public IStreamReaderImp(IntPtr unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(unmanaged, autoDelete)
     {
     }
 

@@ -11,8 +11,8 @@ namespace Autodesk.Gis.Common
   /// </summary>
   public sealed class StringElement : Disposable
   {
-    public StringElement(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
-      : base(@unmanaged, autoDelete)
+    public StringElement(IntPtr unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(unmanaged, autoDelete)
     {
     }
 

@@ -11,8 +11,8 @@ namespace Autodesk.Gis.Common.Io
   /// </summary>
   public class IoStream : Disposable
   {
-    public IoStream(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
-      : base(@unmanaged, autoDelete)
+    public IoStream(IntPtr unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(unmanaged, autoDelete)
     {
     }
 

@@ -10,8 +10,8 @@ namespace Autodesk.Gis.Common.Io
   /// </summary>
   public sealed class IoTextReader : Disposable
   {
-    public IoTextReader(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
-      : base(@unmanaged, autoDelete)
+    public IoTextReader(IntPtr unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(unmanaged, autoDelete)
     {
     }
 

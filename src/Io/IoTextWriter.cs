@@ -10,8 +10,8 @@ namespace Autodesk.Gis.Common.Io
   /// </summary>
   public sealed class IoTextWriter : Disposable
   {
-    public IoTextWriter(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
-      : base(@unmanaged, autoDelete)
+    public IoTextWriter(IntPtr unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(unmanaged, autoDelete)
     {
     }
 

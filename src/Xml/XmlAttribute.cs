@@ -10,8 +10,8 @@ namespace Autodesk.Gis.Common.Xml
     /// <summary>
     /// Wraps an existing native attribute handle. A zero handle leaves the wrapper empty.
     /// </summary>
-    public XmlAttribute(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
-      : base(@unmanaged, autoDelete)
+    public XmlAttribute(IntPtr unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(unmanaged, autoDelete)
     {
     }
 

@@ -12,8 +12,8 @@ namespace Autodesk.Gis.Common.Xml
   /// </summary>
   public class XmlSaxHandler : Disposable, IXmlSaxHandler
   {
-    public XmlSaxHandler(IntPtr @unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
-      : base(@unmanaged, autoDelete)
+    public XmlSaxHandler(IntPtr unmanaged, [MarshalAs(UnmanagedType.U1)] bool autoDelete)
+      : base(unmanaged, autoDelete)
     {
     }
 
