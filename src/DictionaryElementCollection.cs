@@ -184,19 +184,19 @@ namespace Autodesk.Gis.Common
     }
 
     /// <summary>
-    /// size is the start offset in the destination, not a length. For example, Count 2 and size 3
+    /// index is the start offset in the destination. For example, Count 2 and index 3
     /// fill slots 3 and 4.
     /// </summary>
-    public void CopyTo(DictionaryElement[] array, int size)
+    public void CopyTo(DictionaryElement[] array, int index)
     {
       if (array == null)
         throw new ArgumentNullException();
-      if (size < 0)
+      if (index < 0)
         throw new ArgumentOutOfRangeException();
-      if (array.Rank != 1 || size >= array.Length || this.Count + size > array.Length)
+      if (array.Rank != 1 || index >= array.Length || this.Count + index > array.Length)
         throw new ArgumentException();
-      for (int index = 0; index < this.Count; ++index)
-        array[index + size] = (DictionaryElement) this[index];
+      for (int i = 0; i < this.Count; ++i)
+        array[i + index] = this[i];
     }
 
     private partial class Enumerator : IEnumerator

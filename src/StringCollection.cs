@@ -187,19 +187,19 @@ namespace Autodesk.Gis.Common
     }
 
     /// <summary>
-    /// size is the start offset in the destination, not a length. For example, Count 2 and size 1
+    /// index is the start offset in the destination. For example, Count 2 and index 1
     /// fill slots 1 and 2.
     /// </summary>
-    public void CopyTo(StringElement[] array, int size)
+    public void CopyTo(StringElement[] array, int index)
     {
       if (array == null)
         throw new ArgumentNullException();
-      if (size < 0)
+      if (index < 0)
         throw new ArgumentOutOfRangeException();
-      if (array.Rank != 1 || size >= array.Length || this.Count + size > array.Length)
+      if (array.Rank != 1 || index >= array.Length || this.Count + index > array.Length)
         throw new ArgumentException();
-      for (int index = 0; index < this.Count; ++index)
-        array[index + size] = (StringElement) this[index];
+      for (int i = 0; i < this.Count; ++i)
+        array[i + index] = this[i];
     }
 
     /// <summary>

@@ -168,23 +168,22 @@ namespace Autodesk.Gis.Common.Xml {
         }
 
         /// <summary>
-        /// size is the starting index in array, not a length; e.g. Count 3, size 2 needs Length at
-        /// least 5.
+        /// index is the starting index in array; e.g. Count 3, index 2 needs Length at least 5.
         /// </summary>
-        public void CopyTo(XmlAttribute[] array, int size)
+        public void CopyTo(XmlAttribute[] array, int index)
         {
             if ( null == array)
                throw new ArgumentNullException ();
 
-            if ( size < 0 )
+            if ( index < 0 )
                 throw new ArgumentOutOfRangeException ();
 
             if ( 1 == array.Rank &&
-                 size < array.Length &&
-                 Count + size <= array.Length )
+                 index < array.Length &&
+                 Count + index <= array.Length )
             {
                 for ( int  i = 0; i < Count; i++)
-                    array[i + size] = (XmlAttribute) this[i];
+                    array[i + index] = this[i];
             }
             else
                throw new ArgumentException ();
