@@ -1,4 +1,4 @@
-// The library's example: does the host's part (GisHost), then runs the jobs through the wrappers.
+// The library's example: does the host's part (GisHost), then calls every wrapper.
 using System;
 using Autodesk.Gis.Common;
 using Autodesk.Gis.Common.Io;
@@ -33,8 +33,8 @@ attributes.Add(href);
 Console.WriteLine($"attributes: Count {attributes.Count}, IndexOf(href) {attributes.IndexOf(href)}, owned {id.AutoDelete}");
 
 // Stream readers.
-IoByteStreamReader bytes = new IoByteStreamReader(GisHost.CreateStreamReader(0), true);
-IoCharStreamReader chars = new IoCharStreamReader(GisHost.CreateStreamReader(1), true);
+IoByteStreamReader bytes = new IoByteStreamReader(GisHost.CreateStreamReader((int) StreamReaderType.StreamReaderType_Byte), true);
+IoCharStreamReader chars = new IoCharStreamReader(GisHost.CreateStreamReader((int) StreamReaderType.StreamReaderType_Char), true);
 Console.WriteLine($"readers: {bytes.Type}, {chars.Type}");
 
 // SAX events reach the host's handler, which logs them.

@@ -16,17 +16,17 @@ public class CollectionTests
     static XmlAttribute Attribute() => new XmlAttribute("n", "v");
 
     [Fact]
-    public void StringCollectionJob() => ListJob(Strings(), String);
+    public void StringCollectionServesAsAList() => UseAsList(Strings(), String);
 
     [Fact]
-    public void DictionaryElementCollectionJob() => ListJob(Dictionary(), Entry);
+    public void DictionaryElementCollectionServesAsAList() => UseAsList(Dictionary(), Entry);
 
     [Fact]
-    public void XmlAttributeCollectionJob() => ListJob(Attributes(), Attribute);
+    public void XmlAttributeCollectionServesAsAList() => UseAsList(Attributes(), Attribute);
 
     // The typed members are reached through dynamic, so that they bind to the element's own type; the
     // non-generic ones through IList.
-    static void ListJob(IList list, Func<Disposable> create)
+    static void UseAsList(IList list, Func<Disposable> create)
     {
         dynamic typed = list;
         Disposable a = create(), b = create(), c = create(), d = create();

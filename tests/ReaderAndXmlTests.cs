@@ -9,8 +9,8 @@ public class ReaderAndXmlTests
     [Fact]
     public void ReadersTellTheirNativeType()
     {
-        Assert.Equal(StreamReaderType.StreamReaderType_Byte, new IoByteStreamReader(GisHost.CreateStreamReader(0), true).Type);
-        Assert.Equal(StreamReaderType.StreamReaderType_Char, new IoCharStreamReader(GisHost.CreateStreamReader(1), true).Type);
+        Assert.Equal(StreamReaderType.StreamReaderType_Byte, new IoByteStreamReader(GisHost.CreateStreamReader((int) StreamReaderType.StreamReaderType_Byte), true).Type);
+        Assert.Equal(StreamReaderType.StreamReaderType_Char, new IoCharStreamReader(GisHost.CreateStreamReader((int) StreamReaderType.StreamReaderType_Char), true).Type);
     }
 
     [Fact]

@@ -76,8 +76,8 @@ public class WrapperTests
         foreach (Disposable wrapper in new Disposable[]
         {
             ObjectFactory.CreateXmlAttributeCollection(GisHost.CreateCollection(), autoDelete),
-            new IoByteStreamReader(GisHost.CreateStreamReader(0), autoDelete),
-            new IoCharStreamReader(GisHost.CreateStreamReader(1), autoDelete),
+            new IoByteStreamReader(GisHost.CreateStreamReader((int) StreamReaderType.StreamReaderType_Byte), autoDelete),
+            new IoCharStreamReader(GisHost.CreateStreamReader((int) StreamReaderType.StreamReaderType_Char), autoDelete),
             new IoFileStream(GisHost.CreateObject(), autoDelete),
             new IoMemoryStream(GisHost.CreateObject(), autoDelete),
             new XmlCharDataHandler(GisHost.CreateSaxHandler(), autoDelete),
