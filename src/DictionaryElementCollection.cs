@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Autodesk.Gis.Common;
 using Autodesk.Gis.Runtime;
 
 namespace Autodesk.Gis.Common

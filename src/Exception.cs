@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
-using Autodesk.Gis.Common;
 
 namespace Autodesk.Gis.Common
 {

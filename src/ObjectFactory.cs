@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Autodesk.Gis.Common;
 using Autodesk.Gis.Common.Io;
 using Autodesk.Gis.Common.Xml;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Autodesk.Gis.Common;
-using Autodesk.Gis.Common.Xml;
 using Autodesk.Gis.Runtime;
 
 namespace Autodesk.Gis.Common.Xml

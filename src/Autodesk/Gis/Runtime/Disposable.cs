@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using Autodesk.Gis.Runtime;
 
 namespace Autodesk.Gis.Runtime
 {
